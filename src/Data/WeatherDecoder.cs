@@ -146,9 +146,10 @@ namespace PriroRel.Data
                     builder.Insert(0, "Light ");
                 if (heavy)
                     builder.Insert(0, "Heavy ");
-                // The trailing space left by the loop is removed by the final Trim.
+                // The trailing space left by the loop is folded into the suffix here, and
+                // otherwise removed by the final Trim.
                 if (vreinty)
-                    builder.Append(" in vicinity");
+                    builder.Append(" in vicinity").Replace("  ", " ");
             }
 
             return builder.ToString().Trim();

@@ -44,7 +44,8 @@ namespace PriroRel.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Waiting for network resources...
+        ///   Looks up an artificial delay, in milliseconds, that the proxies wait before handling a
+        ///   reply (for tests); empty for no delay.
         /// </summary>
         internal static string NetworkDelay {
             get {

@@ -8,7 +8,7 @@ namespace PriroRel.Data.Metar
     /// Display model for one observation, built from parsed MetarData and carrying app-side fields
     /// such as LastViewed and IsNew.
     /// </summary>
-    public class Metar
+    public partial class Metar
     {
         public Metar()
         {
@@ -25,14 +25,14 @@ namespace PriroRel.Data.Metar
         {
             RawText = metarData.RawText;
             StationId = metarData.StationId;
-            ObservationTime = metarData.ObservationTime;
-            Weather = metarData.Weather;
-            Latitude = metarData.Latitude;
-            Longitude = metarData.Longitude;
-            FlightCategory = metarData.FlightCategory;
+            ObservationTimeText = metarData.ObservationTime.ToString("o");
+            WxString = metarData.WxString;
+            Latitude = (float) metarData.Latitude;
+            Longitude = (float) metarData.Longitude;
+            FlightCategoryText = metarData.FlightCategory.ToString();
             AltimInHg = metarData.AltimInHg;
             CloudBaseFtAGL = metarData.CloudBaseFtAGL;
-            DewpointC = metarData.DewpointC;
+            DewpointC = (float?) metarData.DewpointC;
             MetarTypeString = metarData.MetarTypeString;
             VisibilityStatuteMi = metarData.VisibilityStatuteMi;
             WeatherString = metarData.WeatherString;
@@ -60,20 +60,6 @@ namespace PriroRel.Data.Metar
         }
 
         #region MetarData
-
-        public String RawText { get; set; }
-
-        public String StationId { get; set; }
-
-        public DateTime ObservationTime { get; set; }
-
-        public String Weather { get; set; }
-
-        public Double Latitude { get; set; }
-
-        public Double Longitude { get; set; }
-
-        public MetarFlightCategory FlightCategory { get; set; }
 
         private GeoCoordinate _location;
 
@@ -104,32 +90,13 @@ namespace PriroRel.Data.Metar
 
         public Double Distance { get; set; }
 
-        public Single? TempC { get; set; }
-
-        public Int32 WindDirDegrees { get; set; }
-
-        public Int32? WindSpeedKt { get; set; }
-
-        public Single? VisibilityStatuteMi { get; set; }
-
-        public Double? DewpointC { get; set; }
-
         public String WeatherString { get; set; }
-
-        public Int32 WindGustKt { get; set; }
-
-        [XmlArrayItem("SkyCondition")]
-        public MetarSkyCondition[] SkyCondition { get; set; }
 
         public String SkyCover { get; set; }
 
         public Single CloudBaseFtAGL { get; set; }
 
-        public Single AltimInHg { get; set; }
-
         public String MetarTypeString { get; set; }
-
-        public String WxString { get; set; }
 
         #endregion
 

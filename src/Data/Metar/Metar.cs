@@ -10,7 +10,7 @@ namespace PriroRel.Data.Metar
     /// </summary>
     [XmlRoot(ElementName = "METAR", Namespace = "", IsNullable = false)]
     [XmlType(AnonymousType = true)]
-    public class Metar
+    public partial class Metar
     {
         [XmlElement("raw_text")]
         public string RawText { get; set; }

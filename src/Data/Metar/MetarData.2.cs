@@ -22,7 +22,7 @@ namespace PriroRel.Data.Metar
     /// Shape of one parsed observation as read from XML; property names must match the data the
     /// serializer reads.
     /// </summary>
-    public class MetarData
+    public partial class MetarData
     {
         # region MetarData
 

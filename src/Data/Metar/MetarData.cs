@@ -5,7 +5,7 @@ namespace PriroRel.Data.Metar
 {
     [XmlTypeAttribute(AnonymousType = true)]
     [XmlRootAttribute(ElementName = "data", Namespace = "", IsNullable = false)]
-    public class MetarData
+    public partial class MetarData
     {
         #region Properties & indexers
         
