@@ -41,7 +41,7 @@ namespace PriroRel {
             // Only the "?start" URI is intercepted, so later returns to MainPage pass through
             // normally.
             if (e.Uri.ToString().Contains("/MainPage.xaml?start")) {
-                var settings = Settings.Load();
+                var settings = Data.Settings.Load();
                 if (settings.WhatsNewVersion != settings.Version) {
                     e.Cancel = true;
                     // The redirect is queued on the dispatcher because the frame cannot start a

@@ -23,9 +23,9 @@ namespace PriroRel {
                     PivotMain.SelectedIndex = 2;
                     break;
             }
-            // When no start screen is set, the recent tab opens if there are recent METARs;
+            // When the start screen is Automatic, the recent tab opens if there are recent METARs;
             // otherwise the pivot keeps its default item.
-            if (settings.StartScreen.Screen == Screens.None && settings.RecentMetars.Count > 0) {
+            if (settings.StartScreen.Screen == Screens.Automatic && settings.RecentMetars.Count > 0) {
                 PivotMain.SelectedIndex = 2;
             }
         }

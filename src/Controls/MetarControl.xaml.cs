@@ -15,7 +15,7 @@ namespace PriroRel.Controls
     {
         private Boolean _raw = false;
         public Metar Metar { private get; set; }
-        public Settings Settings { private get; set; }
+        public Data.Settings Settings { private get; set; }
 
         /// <summary>
         /// Shows or hides the raw text row; opacity is set alongside visibility because the XAML
@@ -63,7 +63,7 @@ namespace PriroRel.Controls
         public void Initialize()
         {
             if (Settings == null)
-                Settings = Settings.Load();
+                Settings = Data.Settings.Load();
 
             textBlockRaw.Text = Metar.RawText;
             

@@ -44,7 +44,7 @@ namespace PriroRel.Controls
             get
             {
                 _needsInitialization = false;
-                _settings = Settings.Load();
+                _settings = Data.Settings.Load();
 
                 // A positive radius only needs re-initialising when the radius or the unit choice
                 // changed since the last read; with no change the station list is kept.
@@ -70,7 +70,7 @@ namespace PriroRel.Controls
         }
 
         /// <summary>The settings.</summary>
-        private Settings _settings = Settings.Load();
+        private Data.Settings _settings = Data.Settings.Load();
 
         /// <summary>The stations.</summary>
         private readonly List<StationControl> _stations = new List<StationControl>();
@@ -114,10 +114,9 @@ namespace PriroRel.Controls
         /// <param name="e">GeoPositionStatusChangedEventArgs.</param>
         private void GeoCoordinateWatcherStatusChanged(object sender, GeoPositionStatusChangedEventArgs e)
         {
-            // Ready stops the watcher and reports completion here, even if PositionChanged has
-            // already started a station search; that search raises completion a second time when
-            // it finishes.
-            if (e.Status == GeoPositionStatus.Disabled || e.Status == GeoPositionStatus.Ready)
+            // Disabled and NoData are the failures: they stop the watcher and report completion
+            // here. Ready means a fix, which PositionChanged turns into a station search.
+            if (e.Status == GeoPositionStatus.Disabled || e.Status == GeoPositionStatus.NoData)
             {
                 _geoCoordinateWatcher.Stop();
 
