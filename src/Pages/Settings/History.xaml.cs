@@ -13,11 +13,12 @@ namespace PriroRel.Pages.Settings {
         }
 
         /// <summary>
-        /// The slider is seeded from the saved value on Loaded, which also fires the ValueChanged
-        /// handler and updates the label.
+        /// The slider and the raw checkbox are seeded from the saved values on Loaded, which also
+        /// fires the ValueChanged handler and updates the label.
         /// </summary>
         private void LocationHistoryLoaded(object sender, RoutedEventArgs e) {
             sliderHistory.Value = _settings.HourBefore;
+            checkBoxDefaultRaw.IsChecked = _settings.DefaultToRaw;
         }
 
         private void SliderHistoryValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {

@@ -45,8 +45,8 @@ namespace PriroRel.Pages.Settings
 				// InitializeComponent.
 				if( _startScreen != null && textBlockDescription != null )
 				{
-					// The description is shown only for the Main start screen.
-					if( _startScreen.Screen == Data.StartScreen.Main )
+					// The description is shown only for the Automatic start screen.
+					if( _startScreen.Screen == Screens.Automatic )
 						textBlockDescription.Dispatcher.BeginInvoke( () =>
 							{
 								textBlockDescription.Visibility = System.Windows.Visibility.Visible;
