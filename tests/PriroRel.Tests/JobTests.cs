@@ -21,7 +21,7 @@ namespace PriroRel.Tests
         }
 
         /// <summary>As the Results page asks for a station's METARs.</summary>
-        private static Task<MetarResponseEventArgs> LoadMetars(MetarProxy proxy, string code)
+        internal static Task<MetarResponseEventArgs> LoadMetars(MetarProxy proxy, string code)
         {
             return Server.Wait<MetarResponseEventArgs>(done =>
                 {
@@ -30,13 +30,23 @@ namespace PriroRel.Tests
                 });
         }
 
-        private static Task<TafResponseEventArgs> LoadTaf(string code)
+        internal static Task<TafResponseEventArgs> LoadTaf(string code)
         {
             var proxy = new TafProxy {MostRecent = true, MostRecentForEachStation = true};
             return Server.Wait<TafResponseEventArgs>(done =>
                 {
                     proxy.LoadTafDataCompleted += (sender, e) => done(e);
                     proxy.LoadTafDataAsync(code);
+                });
+        }
+
+        internal static Task<StationResponseEventArgs> LoadStations(Action<StationProxy> start)
+        {
+            var proxy = new StationProxy();
+            return Server.Wait<StationResponseEventArgs>(done =>
+                {
+                    proxy.LoadStationDataCompleted += (sender, e) => done(e);
+                    start(proxy);
                 });
         }
 
@@ -109,12 +119,7 @@ namespace PriroRel.Tests
         [Fact]
         public async Task NearbyStationsAreThoseWithinTheRadius()
         {
-            var proxy = new StationProxy();
-            var e = await Server.Wait<StationResponseEventArgs>(done =>
-                {
-                    proxy.LoadStationDataCompleted += (sender, args) => done(args);
-                    proxy.LoadStationDataAsync(new Disc(47.45, -122.31, 25));
-                });
+            var e = await LoadStations(proxy => proxy.LoadStationDataAsync(new Disc(47.45, -122.31, 25)));
 
             var stations = e.StationResponse.Data.Station.ToDictionary(s => s.StationId);
             Assert.Equal(new[] {"KBFI", "KPWT", "KRNT", "KSEA", "KSEW"}, stations.Keys.OrderBy(id => id));

@@ -88,14 +88,11 @@ namespace PriroRel.Tests
 
         private static async Task<object[]> LoadAll()
         {
-            var metar = new MetarProxy();
-            var taf = new TafProxy();
-            var station = new StationProxy();
             return new object[]
                 {
-                    await Server.Wait<MetarResponseEventArgs>(done => { metar.LoadMetarDataCompleted += (s, e) => done(e); metar.LoadMetarDataAsync("KSEA"); }),
-                    await Server.Wait<TafResponseEventArgs>(done => { taf.LoadTafDataCompleted += (s, e) => done(e); taf.LoadTafDataAsync("KSEA"); }),
-                    await Server.Wait<StationResponseEventArgs>(done => { station.LoadStationDataCompleted += (s, e) => done(e); station.LoadStationDataAsync("KSEA"); })
+                    await JobTests.LoadMetars(new MetarProxy(), "KSEA"),
+                    await JobTests.LoadTaf("KSEA"),
+                    await JobTests.LoadStations(proxy => proxy.LoadStationDataAsync("KSEA"))
                 };
         }
 
