@@ -49,8 +49,9 @@ namespace PriroRel
 
 		public void Initialize()
 		{
-            // Stays true until the forecast handler finishes. Until then the app bar handlers
-            // ignore clicks, so a refresh can't start a second load halfway through.
+            // Stays true until the load ends, in the forecast handler or in NoResultsFound. Until
+            // then the app bar handlers ignore clicks, so a refresh can't start a second load
+            // halfway through.
             _busy = true;
 
 			// Get our code
@@ -269,6 +270,8 @@ namespace PriroRel
 
 			// Hide navigation
 			_navBar.Visibility = System.Windows.Visibility.Collapsed;
+
+			_busy = false;
 		}
 
 		// TAF data event
