@@ -68,11 +68,13 @@ namespace PriroRel.Data
                 var chunks = weather.Split(new[] {' '}, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var chunk in chunks)
                 {
-                    // The separator goes before every phrase except the first.
-                    if (builder.Length > 0)
+                    var phrase = DecodeChunk(chunk);
+                    // The separator goes before every phrase except the first; an unknown group
+                    // gives no phrase and no separator.
+                    if (builder.Length > 0 && phrase.Length > 0)
                         builder.Append(", ");
 
-                    builder.AppendFormat("{0}", DecodeChunk(chunk));
+                    builder.AppendFormat("{0}", phrase);
                 }
             }
 

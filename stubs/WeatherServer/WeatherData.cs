@@ -78,6 +78,9 @@ namespace WeatherServer
                 found = found.OrderByDescending(r => Time(r, timeElement));
                 if (string.Equals(query["mostRecentForEachStation"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                     found = found.GroupBy(r => (string) r.Element("station_id")).Select(g => g.First());
+                // The single newest record of all that match.
+                if (string.Equals(query["mostRecent"].ToString(), "true", StringComparison.OrdinalIgnoreCase))
+                    found = found.Take(1);
             }
 
             return Response(index, source, null, found.ToArray());

@@ -30,9 +30,9 @@ namespace PriroRel.Tests
                 });
         }
 
-        internal static Task<TafResponseEventArgs> LoadTaf(string code)
+        internal static Task<TafResponseEventArgs> LoadTaf(string code, TafProxy proxy = null)
         {
-            var proxy = new TafProxy {MostRecent = true, MostRecentForEachStation = true};
+            proxy = proxy ?? new TafProxy {MostRecent = true, MostRecentForEachStation = true};
             return Server.Wait<TafResponseEventArgs>(done =>
                 {
                     proxy.LoadTafDataCompleted += (sender, e) => done(e);
@@ -72,6 +72,7 @@ namespace PriroRel.Tests
             Assert.Equal("Light Rain Showers, Mist", latest.Weather);
             Assert.Equal(new[] {"Few at 1200 feet agl", "Broken at 2200 feet agl", "Overcast at 3500 feet agl"},
                          latest.SkyCondition.Select(c => c.ToString(false)));
+            Assert.Equal("Few at 366 meters agl", latest.SkyCondition[0].ToString(true));
             Assert.Equal(10, latest.WindSpeedKt);
         }
 
@@ -84,6 +85,9 @@ namespace PriroRel.Tests
 
             Assert.Equal(1, retry.MetarResponse.Data.NumResults);
             Assert.InRange(DateTime.Now - retry.MetarResponse.Data.Metar[0].ObservationTime, TimeSpan.FromHours(24), TimeSpan.FromHours(48));
+
+            var latest = await LoadMetars(new MetarProxy {MostRecent = true, MostRecentForEachStation = false, HoursBefore = 48}, "KSEA");
+            Assert.Equal(1, latest.MetarResponse.Data.NumResults);
         }
 
         [Fact]
@@ -114,6 +118,12 @@ namespace PriroRel.Tests
             var temperature = taf.Forecast[0].Temperature[0];
             Assert.Equal(new[] {8f, 9f, 5f}, new[] {temperature.SfcTempC, temperature.MaxTempC, temperature.MinTempC});
             Assert.True(taf.IssueTime > DateTime.Now.AddHours(-12));
+            var sky = taf.Forecast[0].SkyCondition[0];
+            Assert.Equal("Broken at 2500 feet agl", sky.ToString(false));
+            Assert.Equal("Broken at 762 meters agl", sky.ToString(true));
+
+            var latest = await LoadTaf("KSEA", new TafProxy {MostRecent = true, MostRecentForEachStation = false, HoursBefore = 24});
+            Assert.Equal(taf.IssueTime, latest.TafResponse.Data.Taf.Single().IssueTime);
         }
 
         [Fact]

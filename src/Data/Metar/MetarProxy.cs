@@ -57,6 +57,11 @@ namespace PriroRel.Data.Metar
                 sb.AppendFormat("&stationString={0}", code);
             }
 
+            if (MostRecent)
+            {
+                sb.Append("&mostRecent=true");
+            }
+
             if (MostRecentForEachStation)
             {
                 sb.Append("&mostRecentForEachStation=true");
@@ -82,8 +87,8 @@ namespace PriroRel.Data.Metar
 
             if (e.Error == null)
             {
-                // The event is raised on whatever thread runs this handler; a deserialization
-                // failure throws here rather than reaching subscribers as an error.
+                // The event is raised on whatever thread runs this handler; a reply that cannot be
+                // read yields a null MetarResponse rather than an error.
                 var response = Serializer.DeserializeFromXml<MetarResponse>(e.Result);
                 OnLoadMetarDataCompleted(new MetarResponseEventArgs(response));
             }

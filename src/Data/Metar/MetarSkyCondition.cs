@@ -10,9 +10,10 @@ namespace PriroRel.Data.Metar
         #region Fields
         
         /// <summary>
-        /// Caches the first non-empty rendering.
+        /// Caches the last non-empty rendering and the units it was built in.
         /// </summary>
         private string _stringValue;
+        private bool _stringMetricUnits;
         
         #endregion
         
@@ -34,12 +35,12 @@ namespace PriroRel.Data.Metar
         }
 
         /// <summary>
-        /// The text built on the first call is cached. Later calls return it even if metricUnits
-        /// differs. An empty result is never cached.
+        /// The text built on the first call is cached. Later calls in the same units return it;
+        /// another metricUnits rebuilds it. An empty result is never cached.
         /// </summary>
         public string ToString(bool metricUnits)
         {
-            if (string.IsNullOrEmpty(_stringValue))
+            if (string.IsNullOrEmpty(_stringValue) || _stringMetricUnits != metricUnits)
             {
                 var sb = new StringBuilder();
 
@@ -99,6 +100,7 @@ namespace PriroRel.Data.Metar
                 }
 
                 _stringValue = sb.ToString();
+                _stringMetricUnits = metricUnits;
             }
 
             return _stringValue;

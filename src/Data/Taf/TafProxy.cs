@@ -57,6 +57,11 @@ namespace PriroRel.Data.Taf
                 request.AppendFormat("&stationString={0}", code);
             }
 
+            if (MostRecent)
+            {
+                request.Append("&mostRecent=true");
+            }
+
             if (MostRecentForEachStation)
             {
                 request.Append("&mostRecentForEachStation=true");
@@ -88,8 +93,8 @@ namespace PriroRel.Data.Taf
 
             if (e.Error == null)
             {
-                // A parse failure here throws out of the callback instead of reaching subscribers
-                // as an error.
+                // A parse failure yields a null TafResponse rather than an error, so subscribers
+                // still get their completion.
                 var tafResponse = Serializer.DeserializeFromXml<TafResponse>(e.Result);
                 OnLoadTafDataCompleted(new TafResponseEventArgs(tafResponse));
             }

@@ -8,6 +8,7 @@ namespace PriroRel.Data.Taf
     public class TafSkyCondition
     {
         private string _stringValue;
+        private bool _stringMetricUnits;
 
         [XmlAttribute("sky_cover")]
         public string SkyCover { get; set; }
@@ -25,9 +26,9 @@ namespace PriroRel.Data.Taf
 
         public string ToString(bool metricUnits)
         {
-            // The result is kept in _stringValue and returned on later calls. An empty result is
-            // rebuilt on every call.
-            if (string.IsNullOrEmpty(_stringValue))
+            // The result is kept in _stringValue and returned on later calls in the same units. An
+            // empty result is rebuilt on every call.
+            if (string.IsNullOrEmpty(_stringValue) || _stringMetricUnits != metricUnits)
             {
                 var messageBuilder = new StringBuilder();
 
@@ -88,6 +89,7 @@ namespace PriroRel.Data.Taf
                 }
 
                 _stringValue = messageBuilder.ToString();
+                _stringMetricUnits = metricUnits;
             }
 
             return _stringValue;
