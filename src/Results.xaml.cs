@@ -26,7 +26,7 @@ namespace PriroRel
 		private Pivot _pivotMain = null;
         /// <summary>
         /// Set once the first request comes back with no observations. The retry then asks for the
-        /// single most recent observation from the last 48 hours.
+        /// single most recent observation from the last 48 hours. Each new load clears it.
         /// </summary>
         private bool _secondTry = false;
         private bool _defaultToRaw = false;
@@ -44,6 +44,7 @@ namespace PriroRel
 
         private void ResultsLoaded( object sender, RoutedEventArgs e )
         {
+			_secondTry = false;
 			Initialize();
         }
 
@@ -374,6 +375,7 @@ namespace PriroRel
             if( _busy )
                 return;
 
+			_secondTry = false;
 			Initialize();
 		}
 

@@ -55,10 +55,12 @@ namespace PriroRel
         private void SettingsItemTap(object sender, GestureEventArgs e)
         {
             // Acts on whatever item is selected when the tap arrives; items with no TargetPage do
+            // nothing. The selection is cleared once used, so a later tap off the items opens
             // nothing.
             var settingsItem = listBoxSettings.SelectedItem as SettingsItem;
             if (settingsItem != null && !string.IsNullOrEmpty(settingsItem.TargetPage))
             {
+                listBoxSettings.SelectedItem = null;
                 NavigationService.Source = new Uri(settingsItem.TargetPage, UriKind.Relative);
             }
         }

@@ -19,8 +19,8 @@ namespace PriroRel.Controls
 		/// </summary>
 		private bool _showingGusts;
 		/// <summary>
-		/// Stops a second timer from being created if the control is loaded again, for example
-		/// after scrolling back into view.
+		/// Stops a second timer from being created if the control is loaded again while its timer
+		/// runs; Unloaded disposes the timer and clears this, so the next Loaded starts a new one.
 		/// </summary>
 		private bool _timerInitialized;
 		private Timer _timer;
@@ -37,6 +37,17 @@ namespace PriroRel.Controls
 
 			InitializeComponent();
 			Loaded += BriefMetarControlLoaded;
+			Unloaded += BriefMetarControlUnloaded;
+		}
+
+		/// <summary>
+		/// Called when the control leaves the page, so its gust timer stops with it.
+		/// </summary>
+		private void BriefMetarControlUnloaded(object sender, RoutedEventArgs e)
+		{
+			if (_timer != null)
+				_timer.Dispose();
+			_timerInitialized = false;
 		}
 
 		/// <summary>

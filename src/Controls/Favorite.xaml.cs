@@ -29,9 +29,9 @@ namespace PriroRel.Controls
                 this._needsInitialization = false;
                 this._settings = Settings.Load();
                 
-                // this checks to see if the list of stations has been modified.
-                if (!string.IsNullOrEmpty(this._settings.FavoriteMetarsList)
-                    && this._favoriteCache != this._settings.FavoriteMetarsList)
+                // this checks to see if the list of stations has been modified; a list that was
+                // never shown starts as empty, so only emptying a shown list counts as a change.
+                if (this._favoriteCache != this._settings.FavoriteMetarsList)
                 {
                     this._favoriteCache = this._settings.FavoriteMetarsList;
                     this._needsInitialization = true;
@@ -46,7 +46,7 @@ namespace PriroRel.Controls
         /// anything has been changed in the settings and only load WHEN
         /// needed
         /// </summary>
-        private string _favoriteCache;
+        private string _favoriteCache = string.Empty;
 
         /// <summary>
         /// Cached flag for faster reponse when the page navigated to.
@@ -148,6 +148,7 @@ namespace PriroRel.Controls
                 PhoneApplicationFrame phoneFrame = Application.Current.RootVisual as PhoneApplicationFrame;
                 if (phoneFrame != null)
                 {
+                    listBoxStations.SelectedItem = null;
                     // The station id is passed to the results page in its query string under the
                     // "code" key.
                     phoneFrame.Navigate(new Uri(string.Format("/Results.xaml?code={0}", briefControl.Metar.StationId), UriKind.Relative));        

@@ -84,7 +84,7 @@ namespace PriroRel.Controls
             }
             else
             {
-                var label = minutes == 1 ? string.Empty : "s";
+                var label = Math.Round(minutes) == 1 ? string.Empty : "s";
                 textBlockAge.Text = String.Format("METAR | {0:0} minute{1} ago", minutes, label);
             }
 
@@ -130,9 +130,8 @@ namespace PriroRel.Controls
                 textBlockWindSpeed.Text = String.Format("{0} knts", Metar.WindSpeedKt);
 
                 textBlockWindAngle.Visibility = Visibility.Visible;
-                // This also shows the wind sock in the variable case, although that branch
-                // collapsed it above.
-                imageWindSock.Visibility = Visibility.Visible;
+                // The wind sock shows only with a direction; the variable case keeps it collapsed.
+                imageWindSock.Visibility = Metar.WindDirDegrees > 0 ? Visibility.Visible : Visibility.Collapsed;
                 textBlockWindSpeed.Visibility = Visibility.Visible;
 
                 if (Metar.WindGustKt > 0)

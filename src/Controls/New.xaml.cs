@@ -99,10 +99,11 @@ namespace PriroRel.Controls
             else
             {
                 textBlockLocalStations.Text = "Detecting your location...";
-                // Handlers are attached on every call without being detached, so repeated
-                // initialisation adds duplicate subscriptions and each event then runs once per
-                // subscription.
+                // Handlers are detached before they are attached, so repeated initialisation keeps
+                // one subscription each and every fix starts one station search.
                 _geoCoordinateWatcher.MovementThreshold = 200.0;
+                _geoCoordinateWatcher.PositionChanged -= GeoCoordinateWatcherPositionChanged;
+                _geoCoordinateWatcher.StatusChanged -= GeoCoordinateWatcherStatusChanged;
                 _geoCoordinateWatcher.PositionChanged += GeoCoordinateWatcherPositionChanged;
                 _geoCoordinateWatcher.StatusChanged += GeoCoordinateWatcherStatusChanged;
                 _geoCoordinateWatcher.Start(false);
@@ -280,6 +281,7 @@ namespace PriroRel.Controls
                 var rootFrame = Application.Current.RootVisual as PhoneApplicationFrame;
                 if (rootFrame != null)
                 {
+                    listBoxStations.SelectedItem = null;
                     // The results page is told up front when a station has no TAF, so it can skip
                     // asking for one.
                     bool noTaf = true;

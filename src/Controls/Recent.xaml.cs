@@ -14,7 +14,7 @@ namespace PriroRel.Controls
 	public partial class Recent : IPivotInitializable
 	{
 		private Data.Settings _settings = Data.Settings.Load();
-		private string _recentMetarCache;
+		private string _recentMetarCache = string.Empty;
 		private bool _needsInitialization;
 
 		/// <summary>
@@ -29,9 +29,9 @@ namespace PriroRel.Controls
 
 				_settings = Data.Settings.Load();
 
-				// An empty recent list never requests initialization, so clearing the list does
-				// not by itself trigger a reload here.
-				if (!string.IsNullOrEmpty(_settings.RecentMetarsList) && _recentMetarCache != _settings.RecentMetarsList)
+				// The cache starts empty, so an empty list needs no first load, but emptying a shown
+				// list is a change and reloads it empty.
+				if (_recentMetarCache != _settings.RecentMetarsList)
 				{
 					// Update strings now.
 					_recentMetarCache = _settings.RecentMetarsList;
@@ -116,6 +116,7 @@ namespace PriroRel.Controls
 				var frame = Application.Current.RootVisual as PhoneApplicationFrame;
 				if (frame != null)
 				{
+					listBoxStations.SelectedItem = null;
 					frame.Navigate(new Uri(string.Format("/Results.xaml?code={0}", brief.Metar.StationId), UriKind.Relative));
 				}
 			}
