@@ -96,14 +96,14 @@ namespace PriroRel
 			PageTitle.Visibility = System.Windows.Visibility.Visible;
 
 			// Set toggle state of favorite button
-			bool bFmetar = _settings.IsFavoriteMetar( _code );
+			bool isFavorite = _settings.IsFavoriteMetar( _code );
 
 			// Find buttons by text
 			foreach( ApplicationBarIconButton b in this.ApplicationBar.Buttons )
 			{
 				// If the airport is already a favourite, the button is switched to its remove
 				// form.
-				if( bFmetar && b.Text == "favorite" )
+				if( isFavorite && b.Text == "favorite" )
 				{
 					b.IconUri = new Uri( "/Media/Icons/appbar.delete.rest.png", UriKind.Relative );
 					b.Text = "unfavorite";
@@ -360,7 +360,7 @@ namespace PriroRel
 		// Settings click
 		private void BarIconSettingsClick( object sender, EventArgs e )
 		{
-            // Denounce button
+            // Debounce button
             if( _busy )
                 return;
 
@@ -371,7 +371,7 @@ namespace PriroRel
 		// Refresh click
 		private void BarIconRefreshClick( object sender, EventArgs e )
 		{
-            // Denounce button
+            // Debounce button
             if( _busy )
                 return;
 
@@ -382,7 +382,7 @@ namespace PriroRel
 		// Raw click
 		private void BarIconRawClick( object sender, EventArgs e )
 		{
-            // Denounce button
+            // Debounce button
             if( _busy )
                 return;
 
@@ -441,7 +441,7 @@ namespace PriroRel
 		// Favorite click
 		private void BarIconFavoriteClick( object sender, EventArgs e )
 		{
-            // Denounce button
+            // Debounce button
             if( _busy )
                 return;
 

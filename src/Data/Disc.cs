@@ -86,13 +86,13 @@ namespace PriroRel.Data
         {
             // The invariant culture keeps the decimal separator a dot whatever the phone's locale
             // is.
-            var rs = Radius.ToString("0.00", CultureInfo.InvariantCulture);
-            var ls = Longitude.ToString("0.00", CultureInfo.InvariantCulture);
-            var bs = Latitude.ToString("0.00", CultureInfo.InvariantCulture);
+            var radius = Radius.ToString("0.00", CultureInfo.InvariantCulture);
+            var longitude = Longitude.ToString("0.00", CultureInfo.InvariantCulture);
+            var latitude = Latitude.ToString("0.00", CultureInfo.InvariantCulture);
 
             // Longitude comes before latitude. Example: radius 20, lon -122.3, lat 47.45 gives
             // "&radialDistance=20.00;-122.30,47.45".
-            return string.Format("&radialDistance={0};{1},{2}", rs, ls, bs);
+            return string.Format("&radialDistance={0};{1},{2}", radius, longitude, latitude);
         }
 
         #endregion

@@ -101,7 +101,7 @@ namespace PriroRel.Data
 
                 var light = false;
                 var heavy = false;
-                var vreinty = false;
+                var vicinity = false;
 
                 if (weather.StartsWith("-"))
                 {
@@ -117,7 +117,7 @@ namespace PriroRel.Data
 
                 if (weather.StartsWith("VC"))
                 {
-                    vreinty = true;
+                    vicinity = true;
                     weather = weather.Remove(0, 2);
                 }
 
@@ -150,7 +150,7 @@ namespace PriroRel.Data
                     builder.Insert(0, "Heavy ");
                 // The trailing space left by the loop is folded into the suffix here, and
                 // otherwise removed by the final Trim.
-                if (vreinty)
+                if (vicinity)
                     builder.Append(" in vicinity").Replace("  ", " ");
             }
 

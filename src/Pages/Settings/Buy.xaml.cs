@@ -15,10 +15,9 @@ namespace PriroRel.Pages.Settings {
         }
 
         /// <summary>
-        /// Despite the handler's name, this opens the Marketplace details page for the app
-        /// identifier.
+        /// Opens the Marketplace details page for the app identifier.
         /// </summary>
-        private void ClearFavoriteClick(object sender, RoutedEventArgs e) {
+        private void BuyClick(object sender, RoutedEventArgs e) {
             var task = new MarketplaceDetailTask();
             task.ContentType = MarketplaceContentType.Applications;
             task.ContentIdentifier = "00000000-0000-0000-0000-000000000000";

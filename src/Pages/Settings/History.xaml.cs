@@ -9,14 +9,14 @@ namespace PriroRel.Pages.Settings {
 
         public History() {
             InitializeComponent();
-            Loaded += LocationHistoryLoaded;
+            Loaded += HistoryLoaded;
         }
 
         /// <summary>
         /// The slider and the raw checkbox are seeded from the saved values on Loaded, which also
         /// fires the ValueChanged handler and updates the label.
         /// </summary>
-        private void LocationHistoryLoaded(object sender, RoutedEventArgs e) {
+        private void HistoryLoaded(object sender, RoutedEventArgs e) {
             sliderHistory.Value = _settings.HourBefore;
             checkBoxDefaultRaw.IsChecked = _settings.DefaultToRaw;
         }
@@ -26,8 +26,8 @@ namespace PriroRel.Pages.Settings {
             if (textBlockHistory != null) {
                 // Any value above 1 takes the plural form. For example, 1 gives "1 hour" and 2
                 // gives "2 hours".
-                var temp = e.NewValue > 1 ? "s" : "";
-                textBlockHistory.Text = string.Format("{0:0} hour{1}", e.NewValue, temp);
+                var plural = e.NewValue > 1 ? "s" : "";
+                textBlockHistory.Text = string.Format("{0:0} hour{1}", e.NewValue, plural);
             }
         }
 
