@@ -68,7 +68,6 @@ namespace PriroRel.Controls
             textBlockRaw.Text = Metar.RawText;
             
             var now = DateTime.Now;
-            var timespan = now.Subtract(Metar.ObservationTime);
             // TotalMinutes is fractional, so it is compared against 60 and printed rounded by
             // "{0:0}".
             var minutes = now.Subtract(Metar.ObservationTime).TotalMinutes;

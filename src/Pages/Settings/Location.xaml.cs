@@ -86,7 +86,7 @@ namespace PriroRel.Pages.Settings
             if (checkBoxLocation != null)
             {
                 // A null (indeterminate) IsChecked counts as unchecked.
-                if (checkBoxLocation.IsChecked != null && (((bool) (checkBoxLocation.IsChecked)) == true))
+                if (checkBoxLocation.IsChecked == true)
                 {
                     // When location use is turned on with no stored radius, it starts at 20 miles.
                     // The slider's range is 1 to 100.
